@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the gallery picture name; names must have an entry for every selectPic value, 0 to 6.
+/// </summary>
+public class PicNamePrint : MonoBehaviour
+{
+    public List<string> names;
+    Text score_text;
+    int select;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        //初期化
+        score_text = GetComponent<Text>() as Text;
+        score_text.text = names[StCo.selectPic];
+    }
+
+    void Update()
+    {
+        // Only rewrites the text when the shared selection changes, not every frame.
+        if(select != StCo.selectPic) {
+            select = StCo.selectPic;
+            score_text.text = names[select];
+        }
+    }
+}

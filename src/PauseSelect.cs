@@ -52,9 +52,9 @@ public class PauseSelect : MonoBehaviour
                     frame = 0;
                     if(select == 0)//BGMVolume
                     {
-                        // Steps are 0.1 floats, so after repeated steps the value can land just
-                        // under 1 and allow one more step; the check only stops stepping once the
-                        // value reaches 1.
+                        // Steps are 0.1 floats and drift: stepping down from 0.5 lands just above
+                        // 0 rather than on it, so the lower checks stop half a step above 0 to keep
+                        // the volume within 0..1.
                         if(StCo.bgmVol < 1) {
                             StCo.bgmVol += 0.1f;
                             BGMManager.Instance.ChangeBaseVolume(StCo.bgmVol);
@@ -84,14 +84,14 @@ public class PauseSelect : MonoBehaviour
                     frame = 0;
                     if(select == 0)//BGMVolume
                     {
-                        if(StCo.bgmVol > 0) {
+                        if(StCo.bgmVol > 0.05f) {
                             StCo.bgmVol -= 0.1f;
                             BGMManager.Instance.ChangeBaseVolume(StCo.bgmVol);
                             SEManager.Instance.Play("SE/pause");
                         }
                     } else if(select == 1)//SEVolume
                     {
-                        if(StCo.seVol > 0) {
+                        if(StCo.seVol > 0.05f) {
                             StCo.seVol -= 0.1f;
                             SEManager.Instance.ChangeBaseVolume(StCo.seVol);
                             SEManager.Instance.Play("SE/pause");

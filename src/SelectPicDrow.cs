@@ -29,6 +29,9 @@ public class SelectPicDrow : MonoBehaviour
         sprite = gameObject.GetComponent<SpriteRenderer>();
         sprite.sprite = pictures[select];
         gameObject.transform.localScale = new Vector3(pictureSize[select] * 0.7f, pictureSize[select] * 0.7f, 1);
+        // The first step draws the picture again through the lock check, since the gallery can open
+        // on a locked picture.
+        select = -1;
     }
 
     void FixedUpdate()

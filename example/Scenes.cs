@@ -87,8 +87,8 @@ public static class Scenes
         script.moveSpeed = 6;
         script.jumpSpeed = 10;
         script.jumpFlameLimit = 20;
-        script.ground = Sensor("Ground", player, -0.5f);
-        script.head = Sensor("Head", player, 0.5f);
+        script.ground = Sensor("Ground", player, -0.5f, "Block");
+        script.head = Sensor("Head", player, 0.5f, "Block", "Hatena");
         script.animeController = Characters();
         new GameObject("Floor") { tag = "Block" }.AddComponent<BoxCollider2D>().transform.position = new Vector3(0, -1, 0);
         var goal = new GameObject("Goal") { tag = "Goal" };
@@ -99,13 +99,13 @@ public static class Scenes
         new GameObject("Abyss") { tag = "Abyss" }.AddComponent<BoxCollider2D>().isTrigger = true;
     }
 
-    static TouchCheck Sensor(string name, GameObject player, float y)
+    static TouchCheck Sensor(string name, GameObject player, float y, params string[] tags)
     {
         var sensor = new GameObject(name);
         sensor.transform.parent = player.transform;
         sensor.transform.localPosition = new Vector3(0, y, 0);
         var check = sensor.AddComponent<TouchCheck>();
-        check.targetTag.Add("Block");
+        check.targetTag.AddRange(tags);
         return check;
     }
 

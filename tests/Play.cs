@@ -63,6 +63,21 @@ public abstract class Play : IDisposable
     protected static string Label(string name) => GameObject.Find(name).GetComponent<Text>().text;
     protected static GameObject Find(string name) => GameObject.Find(name);
 
+    protected static GameObject PlayerObject => Find("Player");
+    protected static Player PlayerScript => PlayerObject.GetComponent<Player>();
+    protected static Rigidbody2D PlayerBody => PlayerObject.GetComponent<Rigidbody2D>();
+
+    /// <summary>
+    /// Lifts the stage's player into the air, falling, for a stomp or a hit; returns where its
+    /// feet are.
+    /// </summary>
+    protected static float Airborne(float y = 2)
+    {
+        PlayerObject.transform.position = new Vector3(PlayerObject.transform.position.x, y, 0);
+        Host.Steps(2);
+        return PlayerObject.transform.position.y - 0.5f;
+    }
+
     /// <summary>
     /// Holds the key until a sound answers it (the menus' repeat gap is at most 16 frames), then
     /// lets go for a frame.
@@ -81,6 +96,11 @@ public abstract class Play : IDisposable
         Host.Steps(steps);
         Host.Hold();
     }
+
+    /// <summary>
+    /// Unity's null: a destroyed object compares equal to null.
+    /// </summary>
+    protected static void AssertGone(UnityEngine.Object part) => Assert.True(part == null, "still live");
 
     protected static GameObject Make(string name, float x = 0, float y = 0, string tag = "Untagged", GameObject parent = null)
     {

@@ -9,20 +9,6 @@ using Xunit;
 /// </summary>
 public class StageTests : Play
 {
-    static GameObject PlayerObject => Find("Player");
-    static Player PlayerScript => PlayerObject.GetComponent<Player>();
-    static Rigidbody2D PlayerBody => PlayerObject.GetComponent<Rigidbody2D>();
-
-    /// <summary>
-    /// Lifts the player into the air, falling, for a stomp or a hit; returns where its feet are.
-    /// </summary>
-    static float Airborne(float y = 2)
-    {
-        PlayerObject.transform.position = new Vector3(PlayerObject.transform.position.x, y, 0);
-        Host.Steps(2);
-        return PlayerObject.transform.position.y - 0.5f;
-    }
-
     [Fact]
     public void PlayerSpawnsMovesTurnsJumpsAndAnimatesTheChosenCharacter()
     {

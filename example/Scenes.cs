@@ -88,7 +88,7 @@ public static class Scenes
         script.jumpSpeed = 10;
         script.jumpFlameLimit = 20;
         script.ground = Sensor("Ground", player, -0.5f, "Block");
-        script.head = Sensor("Head", player, 0.5f, "Block", "Hatena");
+        script.head = Sensor("Head", player, 0.5f, "Block", "Hatena", "Mino");
         script.animeController = Characters();
         new GameObject("Floor") { tag = "Block" }.AddComponent<BoxCollider2D>().transform.position = new Vector3(0, -1, 0);
         var goal = new GameObject("Goal") { tag = "Goal" };

@@ -113,6 +113,17 @@ public class EnemyTests : Play
         Assert.NotNull(Find("Pyy"));
         Assert.Contains("SE/bane", SE);
         Assert.False(spring.GetComponent<EnemyInfo>().playerStepOn);
+
+        var other = Enemy<PyyFall>(3);
+        other.injectionFrame = 4;
+        other.ground = Sensor(other.gameObject, "Ground");
+        other.front = Sensor(other.gameObject, "Front");
+        Bump(other.gameObject, PlayerObject);
+        Assert.Equal(4, PlayerScript.injectionFlame);
+        other.GetComponent<EnemyInfo>().playerStepOn = true;
+        Host.Steps(1);
+        Assert.True(other.GetComponent<Animator>().GetBool("stamp"));
+        Assert.False(other.GetComponent<EnemyInfo>().playerStepOn);
     }
 
     [Fact]
@@ -164,6 +175,24 @@ public class EnemyTests : Play
         Touch(bubble.GetComponent<Onpa>(), Find("Floor"));
         Host.Frames(1);
         Assert.Null(Find("Onpa(Clone)"));
+
+        var patrol = Enemy<SbdWalk>(20);
+        patrol.moveSpeed = 2;
+        patrol.head = Sensor(patrol.gameObject, "Head");
+        patrol.ground = Sensor(patrol.gameObject, "Ground");
+        patrol.fall = Sensor(patrol.gameObject, "Fall");
+        patrol.front = Sensor(patrol.gameObject, "Front");
+        var roamer = Enemy<SbdWalkFall>(30);
+        roamer.moveSpeed = 2;
+        roamer.head = Sensor(roamer.gameObject, "Head");
+        roamer.ground = Sensor(roamer.gameObject, "Ground");
+        roamer.front = Sensor(roamer.gameObject, "Front");
+        Host.Steps(1);
+        Assert.Equal((-1f, -1f), (patrol.GetComponent<Rigidbody2D>().velocity.x, roamer.GetComponent<Rigidbody2D>().velocity.x));
+        Touch(patrol.head, PlayerObject, "OnTriggerEnter2D");
+        Touch(roamer.head, PlayerObject, "OnTriggerEnter2D");
+        Host.Steps(1);
+        Assert.Equal((2, 2), (patrol.GetComponent<Animator>().GetInteger("status"), roamer.GetComponent<Animator>().GetInteger("status")));
 
         var archer = Enemy<Watame>(5);
         archer.arrowFrame = 5;

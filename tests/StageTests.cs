@@ -87,34 +87,24 @@ public class StageTests : Play
         Assert.Equal((retried, "StageLoad"), (StCo.selectMap, Scene));
     }
 
-    [Fact]
-    public void ClearingTheLastMapScoresThreeCoinsPlaysTheMovieAndLeadsToTheEnding()
+    [Theory]
+    [InlineData(6, "SE/decision21", "Ending")]
+    [InlineData(1, "SE/Clear", "StageLoad")]
+    public void ClearingScoresThreeCoinsPlaysTheMovieAndLoadsTheNextMapOrAfterTheLastTheEnding(int map, string sound, string next)
     {
-        StCo.selectMap = 6;
+        StCo.selectMap = map;
         StCo.difficulty = 1;
-        Game("Stage6");
+        Game("Stage" + map);
         Host.Steps(2);
-        Assert.Equal("goal 6", Find("Goal").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("goal " + map, Find("Goal").GetComponent<SpriteRenderer>().sprite.name);
         Scenes.Touch("Goal");
         Host.Steps(1);
         Assert.Null(Find("Goal"));
-        Assert.Equal(("SE/decision21", 600), (SE[^1], StCo.gameScore));
+        Assert.Equal((sound, 600), (SE[^1], StCo.gameScore));
         Host.Steps(2);
         Assert.Equal("character0 pose 1", Find("Portrait0(Clone)").GetComponent<SpriteRenderer>().sprite.name);
         Host.Steps(150);
-        Assert.Equal(("Ending", 7), (Scene, StCo.selectMap));
-    }
-
-    [Fact]
-    public void ClearingAMapBeforeTheLastLoadsTheNextMap()
-    {
-        StCo.selectMap = 1;
-        Game("Stage1");
-        Host.Steps(2);
-        Scenes.Touch("Goal");
-        Host.Steps(160);
-        Assert.Contains("SE/Clear", SE);
-        Assert.Equal(("StageLoad", 2), (Scene, StCo.selectMap));
+        Assert.Equal((next, map + 1), (Scene, StCo.selectMap));
     }
 
     [Fact]
@@ -172,15 +162,21 @@ public class StageTests : Play
         walker.fall = Sensor(walker.gameObject, "Fall");
         walker.front = Sensor(walker.gameObject, "Front");
         var body = walker.GetComponent<Rigidbody2D>();
+        var faller = Enemy<OryWalkFall>(8);
+        faller.moveSpeed = 2;
+        faller.ground = Sensor(faller.gameObject, "Ground");
+        faller.front = Sensor(faller.gameObject, "Front");
         Host.Steps(1);
         Assert.Equal(-1, body.velocity.x);
         Touch(walker.ground, floor, "OnTriggerEnter2D");
         Touch(walker.fall, floor, "OnTriggerEnter2D");
+        Touch(faller.ground, floor, "OnTriggerEnter2D");
         Host.Steps(1);
-        Assert.Equal(-2, body.velocity.x);
+        Assert.Equal((-2f, -2f), (body.velocity.x, faller.GetComponent<Rigidbody2D>().velocity.x));
         Touch(walker.fall, floor, "OnTriggerExit2D");
+        Touch(faller.ground, floor, "OnTriggerExit2D");
         Host.Steps(1);
-        Assert.Equal(2, body.velocity.x);
+        Assert.Equal((2f, -1f), (body.velocity.x, faller.GetComponent<Rigidbody2D>().velocity.x));
 
         var hopper = Enemy<Ory>(4);
         hopper.jumpSpeed = 8;

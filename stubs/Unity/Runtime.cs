@@ -24,7 +24,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Space, Escape, UpArrow, DownArrow, RightArrow, LeftArrow,
+        Space, Escape, UpArrow, DownArrow, RightArrow, LeftArrow,
         Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6
     }
 

@@ -64,7 +64,7 @@ namespace UnityStandIn
         /// </summary>
         public static GameObject Prefab(string name, GameObject parent = null)
         {
-            var prefab = new GameObject(name) { isPrefab = true };
+            var prefab = new GameObject(name);
             live.Remove(prefab);
             if (parent != null) prefab.transform.parent = parent.transform;
             return prefab;

@@ -113,12 +113,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Takes effect at the end of the frame; children go with their parent.
+        /// Takes effect at the end of the frame; children go with their parent. The scripts
+        /// destroy only whole objects.
         /// </summary>
         public static void Destroy(Object obj)
         {
-            var target = obj is Component c ? c.gameObject : obj as GameObject;
-            if (target) Host.destroyQueue.Add(target);
+            if (obj is GameObject target && target) Host.destroyQueue.Add(target);
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -135,7 +135,7 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         internal readonly List<Component> components = new List<Component>();
-        internal bool destroyed, isPrefab;
+        internal bool destroyed;
 
         public GameObject(string name = "New Game Object")
         {
@@ -266,7 +266,6 @@ namespace UnityEngine
         public Transform root => parentTransform == null ? this : parentTransform.root;
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         /// <summary>

@@ -20,6 +20,8 @@ static class Program
         Host.Reset("game.prefs");
         SceneManager.sceneLoaded += (scene, mode) =>
         {
+            // The old scene's parts went with it: they are not reported one by one.
+            shown.Clear();
             Report();
             Console.WriteLine("scene " + scene.name);
             loadedFrame = Time.frameCount;
@@ -52,7 +54,7 @@ static class Program
 
     /// <summary>
     /// Prints the SEs and BGM heard, the score, and each Text, sprite or player position that
-    /// changed, once a frame of the scene has run.
+    /// changed or went, once a frame of the scene has run.
     /// </summary>
     static void Report()
     {
@@ -69,6 +71,12 @@ static class Program
             Console.WriteLine("  score " + score);
         }
         if (Time.frameCount == loadedFrame) return;
+        foreach (var part in new List<Component>(shown.Keys))
+            if (!part)
+            {
+                shown.Remove(part);
+                Console.WriteLine($"  {part.gameObject.name}: gone");
+            }
         foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
             Show(text, text.enabled ? text.text.Replace("\n", " | ") : "(hidden)");
         foreach (var sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())

@@ -23,6 +23,7 @@ public static class Scenes
             var title = new GameObject("Title").AddComponent<TitleSceneController>();
             title.story = Host.Prefab("Story");
             title.story.AddComponent<Story>();
+            title.story.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "story" };
             Label<TextFlash>("PressSpace", "PUSH SPACE").visivleFrame = 30;
             Pause();
         }

@@ -155,7 +155,8 @@ namespace UnityEngine.UI
 {
     public class Text : Behaviour
     {
-        public string text;
+        // Empty until something sets it, as in Unity.
+        public string text = "";
     }
 }
 

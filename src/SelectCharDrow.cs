@@ -28,6 +28,8 @@ public class SelectCharDrow : MonoBehaviour
             select = StCo.selectChar;
             right = StCo.selectRight;
 
+            // A picture still sliding out from the switch before goes now, as it is replaced.
+            if(escapePic != null) Destroy(escapePic.gameObject);
             escapePic = mainPic;
             // The new picture starts 50 units away, on the side opposite the slide direction, e.g.
             // moving right it starts at x minus 50.

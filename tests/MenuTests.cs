@@ -167,6 +167,19 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void SwitchingAgainBeforeTheSlideEndsLeavesNoStrayPicture()
+    {
+        Game("CharSelect");
+        // Pictures stop 10 left of where they spawn, so a slide to the left outlasts the key repeat.
+        Find("Portrait").GetComponent<SelectCharDrow>().xPosi = -10;
+        HoldSteps(KeyCode.LeftArrow, 62);
+        Host.Steps(30);
+        Assert.Equal(1, StCo.selectChar);
+        Assert.Null(Find("Portrait0(Clone)"));
+        Assert.Null(Find("Portrait2(Clone)"));
+    }
+
+    [Fact]
     public void SelectionsWrapBothWaysAndSpaceStartsStageOne()
     {
         StCo.selectChar = 2;

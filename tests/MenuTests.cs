@@ -170,7 +170,7 @@ public class MenuTests : Play
     public void SwitchingAgainBeforeTheSlideEndsLeavesNoStrayPicture()
     {
         Game("CharSelect");
-        // Pictures stop 10 left of where they spawn, so a slide to the left outlasts the key repeat.
+        // Pictures stop 10 left of the holder, so a slide to the left outlasts the key repeat.
         Find("Portrait").GetComponent<SelectCharDrow>().xPosi = -10;
         HoldSteps(KeyCode.LeftArrow, 62);
         Host.Steps(30);

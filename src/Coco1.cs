@@ -58,11 +58,11 @@ public class Coco1 : MonoBehaviour
 			// is latched.
 			if (!nearPlayer)
 			{
-				asao.GetComponent<Rigidbody2D>().velocity = (Vector2)new Vector3(-8, 20, 0);
+				asao.GetComponent<Rigidbody2D>().velocity = new Vector2(-8, 20);
 			}
 			else
 			{
-				asao.GetComponent<Rigidbody2D>().velocity = (Vector2) new Vector3(-30, 4, 0);
+				asao.GetComponent<Rigidbody2D>().velocity = new Vector2(-30, 4);
 			}
 		}
 	}

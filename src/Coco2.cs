@@ -61,14 +61,14 @@ public class Coco2 : MonoBehaviour
 			// slightly right.
 			if (nearPlayer == 0)
 			{
-				asao.GetComponent<Rigidbody2D>().velocity = (Vector2)new Vector3(-8, 20, 0);
+				asao.GetComponent<Rigidbody2D>().velocity = new Vector2(-8, 20);
 			}
 			else if(nearPlayer == 1)
 			{
-				asao.GetComponent<Rigidbody2D>().velocity = (Vector2) new Vector3(-30, 4, 0);
+				asao.GetComponent<Rigidbody2D>().velocity = new Vector2(-30, 4);
 			}else if(nearPlayer == 2)
 			{
-				asao.GetComponent<Rigidbody2D>().velocity = (Vector2) new Vector3(3, 15, 0);
+				asao.GetComponent<Rigidbody2D>().velocity = new Vector2(3, 15);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ public class PauseSelect : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        selectText = GetComponent<Text>() as Text;
+        selectText = GetComponent<Text>();
         selectText.text = "▶\n\n\n";
     }
 

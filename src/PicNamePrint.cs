@@ -15,7 +15,7 @@ public class PicNamePrint : MonoBehaviour
     void Start()
     {
         //初期化
-        score_text = GetComponent<Text>() as Text;
+        score_text = GetComponent<Text>();
         score_text.text = names[StCo.selectPic];
     }
 

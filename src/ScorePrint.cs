@@ -14,7 +14,7 @@ public class ScorePrint : MonoBehaviour
     {
         //初期化
         score = StCo.gameScore;
-        scoreText = GetComponent<Text>() as Text;
+        scoreText = GetComponent<Text>();
         scoreText.text = "SCORE:" + score;
     }
 

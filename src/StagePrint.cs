@@ -14,7 +14,7 @@ public class StagePrint : MonoBehaviour
     {
         //初期化
         map = StCo.selectMap;
-        stage = GetComponent<Text>() as Text;
+        stage = GetComponent<Text>();
         stage.text = "Stage " + map;
     }
 

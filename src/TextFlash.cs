@@ -16,7 +16,7 @@ public class TextFlash : MonoBehaviour
         // Starting at 75 minus visivleFrame makes the first show happen after visivleFrame plus 1
         // frames.
         frame = visivleFrame * -1 + 75;
-        text = GetComponent<Text>() as Text;
+        text = GetComponent<Text>();
         text.enabled = false;
     }
 

@@ -13,7 +13,7 @@ public class VolumePrint : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        selectText = GetComponent<Text>() as Text;
+        selectText = GetComponent<Text>();
         Drow();
     }
 

@@ -20,7 +20,7 @@ public class Coco1 : MonoBehaviour
 	{
 		charSprite = gameObject.GetComponent<SpriteRenderer>();
 		// ascCount starts at ascFrame so the first throw comes on the next step.
-		charSprite.sprite = charSprite.sprite = pictures[0];
+		charSprite.sprite = pictures[0];
 		ascCount = ascFrame;
 	}
 
@@ -43,8 +43,7 @@ public class Coco1 : MonoBehaviour
 			ascCount = 0;
 			// Uses localPosition as the spawn point, which matches world position only without a
 			// parent offset.
-			var p = new Vector3(transform.localPosition.x, transform.localPosition.y, 1);
-			GameObject asao = Instantiate(asacoco, p, Quaternion.identity);
+			GameObject asao = Instantiate(asacoco, new Vector3(transform.localPosition.x, transform.localPosition.y, 1), Quaternion.identity);
 			// Z scale 0 suits a flat 2D sprite.
 			asao.transform.localScale = new Vector3(1, 1, 0);
 

@@ -20,7 +20,7 @@ public class Coco2 : MonoBehaviour
 	void Start()
 	{
 		charSprite = gameObject.GetComponent<SpriteRenderer>();
-		charSprite.sprite = charSprite.sprite = pictures[0];
+		charSprite.sprite = pictures[0];
 		ascCount = ascFrame;
 	}
 
@@ -48,8 +48,7 @@ public class Coco2 : MonoBehaviour
 		{
 
 			ascCount = 0;
-			var p = new Vector3(transform.localPosition.x, transform.localPosition.y, 1);
-			GameObject asao = Instantiate(asacoco, p, Quaternion.identity);
+			GameObject asao = Instantiate(asacoco, new Vector3(transform.localPosition.x, transform.localPosition.y, 1), Quaternion.identity);
 			asao.transform.localScale = new Vector3(1, 1, 0);
 
 			if (visible)

@@ -42,7 +42,7 @@ public class Pekomiko : MonoBehaviour
     {
         charSprite = gameObject.GetComponent<SpriteRenderer>();
         // pictures needs at least 4 sprites, because Drow uses indices 0 to 3.
-        charSprite.sprite = charSprite.sprite = pictures[0];
+        charSprite.sprite = pictures[0];
         //コンポーネント取得
         rb = GetComponent<Rigidbody2D>();
         enemyInfo = GetComponent<EnemyInfo>();
@@ -98,13 +98,12 @@ public class Pekomiko : MonoBehaviour
         if(throwCount > throwFrame)
         {
             throwCount = 0;
-            int s = throwSpeed;
             // Spawned 1 unit above at Z 1, using localPosition, which equals world position only
             // while unparented.
             GameObject o = Instantiate(pkmkGoods, new Vector3(transform.localPosition.x, transform.localPosition.y + 1, 1), Quaternion.identity);
             o.transform.localScale = new Vector3(0.25f, 0.25f, 0);
             // Horizontal throw speed follows facing, with a fixed upward speed of 20.
-            o.GetComponent<Rigidbody2D>().velocity = new Vector3(enemyInfo.GetRight() ? s : -1 * s, 20, 0);
+            o.GetComponent<Rigidbody2D>().velocity = new Vector3(enemyInfo.GetRight() ? throwSpeed : -1 * throwSpeed, 20, 0);
 
             // The throw sound plays only while a camera can see this renderer.
             if (visible) SEManager.Instance.Play("SE/defense1");

@@ -19,8 +19,7 @@ public class WatameArrow : MonoBehaviour {
 		lRend = GetComponent<LineRenderer>();
 		lRend.startWidth = 0.08f;
 		lRend.endWidth = 0.08f;
-		Vector3 startPos = new Vector3(startX, startY, 0);
-		lRend.SetPosition(0, startPos);
+		lRend.SetPosition(0, new Vector3(startX, startY, 0));
 		lRend.SetPosition(1, new Vector3(startX, startY, 0));
 	}
 
@@ -36,7 +35,7 @@ public class WatameArrow : MonoBehaviour {
 			// faster.
 			if(block)
 			{
-				shotFlame = shotFlame += 10;
+				shotFlame += 10;
 			}
 			if (shotFlame > 100) {
 				Destroy(gameObject);

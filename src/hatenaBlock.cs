@@ -25,8 +25,8 @@ public class HatenaBlock : MonoBehaviour
         // Checked each frame; destroying itself makes this run once.
         if (openFlg)
         {
-            GameObject obj = Instantiate(hatenaBlock, transform.position, transform.rotation);
-            obj = Instantiate(hatenaCoin, new Vector3(transform.position.x, transform.position.y + 1.6f, transform.position.z + 1), transform.rotation);
+            Instantiate(hatenaBlock, transform.position, transform.rotation);
+            Instantiate(hatenaCoin, new Vector3(transform.position.x, transform.position.y + 1.6f, transform.position.z + 1), transform.rotation);
             // The coin is counted here, not by the spawned coin.
             StCo.GetCoin();
             Destroy(gameObject);

@@ -26,7 +26,7 @@ public class SpawnMino : MonoBehaviour
             // is shifted on even spins, other types on odd spins, type 6 always.
             double spinControl = minoType == 5 && spin % 2 == 0 ? 0.5 : minoType != 5 && spin % 2 == 1 ? 0.5 : minoType == 6 ? 0.5 : 0;
             // Cell width is 2.875, e.g. spawnPoint -3 with half offset gives -7.1875.
-            float x = (float)(((spawnPoint + spinControl) * 2.875));
+            float x = (float)((spawnPoint + spinControl) * 2.875);
             Quaternion ro = transform.rotation * Quaternion.Euler(0, 0, 90 * spin);
 
             // minoType indexes Minos, so it must be below Minos.Count.

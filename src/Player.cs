@@ -337,7 +337,7 @@ public class Player : MonoBehaviour
             anime.SendMessage("Clear",this.transform.localScale.x<0);
             //BGMを停止
             BGMManager.Instance.Stop();
-            if(StCo.selectMap<6)
+            if(StCo.selectMap<StCo.maxMap)
                 SEManager.Instance.Play("SE/Clear");
             else
                 SEManager.Instance.Play("SE/decision21");

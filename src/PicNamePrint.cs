@@ -8,15 +8,15 @@ using UnityEngine.UI;
 public class PicNamePrint : MonoBehaviour
 {
     public List<string> names;
-    Text score_text;
+    Text nameText;
     int select;
 
     // Start is called before the first frame update
     void Start()
     {
         //初期化
-        score_text = GetComponent<Text>();
-        score_text.text = names[StCo.selectPic];
+        nameText = GetComponent<Text>();
+        nameText.text = names[StCo.selectPic];
     }
 
     void Update()
@@ -24,7 +24,7 @@ public class PicNamePrint : MonoBehaviour
         // Only rewrites the text when the shared selection changes, not every frame.
         if(select != StCo.selectPic) {
             select = StCo.selectPic;
-            score_text.text = names[select];
+            nameText.text = names[select];
         }
     }
 }

@@ -166,19 +166,19 @@ public class Player : MonoBehaviour
     {
         // 2 = airborne or rising, 1 = moving on the ground, 0 = idle. The message is sent only
         // when the value changes.
-        int temp = 0;
+        int status = 0;
         if (!isGround || jumpFlame > 0)
         {//落下orジャンプしている
-            temp = 2;
+            status = 2;
         }
         else if (System.Math.Abs(xSpeed) > 0.1)
         {//地上かつ移動中
-            temp = 1;
+            status = 1;
         }
-        if (animeStatus != temp)
+        if (animeStatus != status)
         {
-            anime.SendMessage("PlayAnime", temp);//アニメを停止・再生
-            animeStatus = temp;
+            anime.SendMessage("PlayAnime", status);//アニメを停止・再生
+            animeStatus = status;
         }
 
     }

@@ -42,15 +42,15 @@ public class PlayerAnime : MonoBehaviour
     /// <param name="right"></param>
     public void Death(bool right)
     {
-        Quaternion temp = transform.rotation;
+        Quaternion rotate = transform.rotation;
         // Player passes true when its x scale is negative; the spawned object is then turned 180
         // degrees around Y to mirror it.
         if (right)
         {
-            temp *= Quaternion.Euler(0, 180, 0);
+            rotate *= Quaternion.Euler(0, 180, 0);
         }
 
-        Instantiate(playerDeath, new Vector3(transform.position.x, transform.position.y, -1), temp);
+        Instantiate(playerDeath, new Vector3(transform.position.x, transform.position.y, -1), rotate);
     }
 
     public void Walk()
@@ -64,13 +64,13 @@ public class PlayerAnime : MonoBehaviour
     /// <param name="right"></param>
     public void Clear(bool right)
     {
-        Quaternion temp = transform.rotation;
+        Quaternion rotate = transform.rotation;
         if (right)
         {
-            temp *= Quaternion.Euler(0, 180, 0);
+            rotate *= Quaternion.Euler(0, 180, 0);
         }
 
-        Instantiate(playerClear, transform.position, temp);
+        Instantiate(playerClear, transform.position, rotate);
     }
 
     

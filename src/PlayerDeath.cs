@@ -15,12 +15,12 @@ public class PlayerDeath : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GameObject temp = GameObject.Find("CM vcam1");
+        GameObject vcam = GameObject.Find("CM vcam1");
         Vector3 place;
-        if (temp == null)
+        if (vcam == null)
             place = new Vector3(this.transform.position.x + 40, this.transform.position.y - 16, -2);
         else
-            place = new Vector3(temp.transform.position.x + 40, temp.transform.position.y - 16, -2);
+            place = new Vector3(vcam.transform.position.x + 40, vcam.transform.position.y - 16, -2);
 
         //生成
         image = Instantiate(charPics, place, Quaternion.identity);

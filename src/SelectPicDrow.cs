@@ -17,7 +17,7 @@ public class SelectPicDrow : MonoBehaviour
     private bool moveFlg;
     private bool zoomEnableFlg = true;
     public GameObject back;
-    GameObject bb;
+    GameObject backdrop;
     int frame;
     
     void Start()
@@ -64,7 +64,7 @@ public class SelectPicDrow : MonoBehaviour
                     
                 // The backdrop sits one unit behind the zoomed picture so it covers the gallery
                 // behind it.
-                bb = Instantiate(back, new Vector3(0, 0, gameObject.transform.position.z + 1),gameObject.transform.rotation);
+                backdrop = Instantiate(back, new Vector3(0, 0, gameObject.transform.position.z + 1),gameObject.transform.rotation);
                 SEManager.Instance.Play("SE/pause");
             } else if(Input.GetKey(KeyCode.Escape)) {
                 frame = 0;
@@ -87,7 +87,7 @@ public class SelectPicDrow : MonoBehaviour
                 frame = 0;
                 gameObject.transform.localScale = new Vector3(pictureSize[select] * 0.7f, pictureSize[select] * 0.7f, 1);
                 gameObject.transform.position = new Vector3(0, -1, 2);
-                Destroy(bb.gameObject);
+                Destroy(backdrop.gameObject);
                 SEManager.Instance.Play("SE/pause");
             }
         }

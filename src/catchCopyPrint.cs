@@ -7,17 +7,17 @@ using UnityEngine.UI;
 /// </summary>
 public class CatchCopyPrint : MonoBehaviour
 {
-    // ゲームスコア管理用のテキスト
-    private Text score_text;
+    // キャッチコピー表示用のテキスト
+    private Text catchCopyText;
     int select;
 
     // 開始処理
     private void Start()
     {
-        score_text = GetComponent<Text>();
+        catchCopyText = GetComponent<Text>();
 
-        // テキストにスコア表示
-        score_text.text = StCo.catchCopy[StCo.selectChar];
+        // テキストにキャッチコピー表示
+        catchCopyText.text = StCo.catchCopy[StCo.selectChar];
     }
 
     // 更新処理
@@ -27,7 +27,7 @@ public class CatchCopyPrint : MonoBehaviour
         if (select != StCo.selectChar)
         {
             select = StCo.selectChar;
-            score_text.text = StCo.catchCopy[select];
+            catchCopyText.text = StCo.catchCopy[select];
         }
     }
 }

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 /// </summary>
 public class CharNamePrint : MonoBehaviour
 {
-    // ゲームスコア管理用のテキスト
-    private Text score_text;
+    // キャラクター名表示用のテキスト
+    private Text nameText;
 
     int select;
 
@@ -16,10 +16,10 @@ public class CharNamePrint : MonoBehaviour
     private void Start()
     {
         // Textコンポーネントを入れる
-        score_text = GetComponent<Text>();
+        nameText = GetComponent<Text>();
 
-        // テキストにスコア表示
-        score_text.text = StCo.charName[StCo.selectChar];
+        // テキストにキャラクター名表示
+        nameText.text = StCo.charName[StCo.selectChar];
     }
 
     // 更新処理
@@ -28,7 +28,7 @@ public class CharNamePrint : MonoBehaviour
         if (select != StCo.selectChar)
         {
             select = StCo.selectChar;
-            score_text.text = StCo.charName[select];
+            nameText.text = StCo.charName[select];
         }
     }
 }

@@ -9,7 +9,6 @@ public class Ebf : MonoBehaviour{
 
 	void Start(){
 		enemyInfo = GetComponent<EnemyInfo>();
-		// Passes the Animator to EnemyInfo, presumably for its death handling.
 		enemyInfo.anim = GetComponent<Animator>();
 		rb = GetComponent<Rigidbody2D>();
 

@@ -47,8 +47,8 @@ public class WatameArrow : MonoBehaviour {
 		}
 		else {
 			hitFlame++;
-			// While hooked, drags the shooter, the arrow's original parent, toward the player at a
-			// fixed 40 units per second.
+			// While hooked, pulls its parent, now the player, back toward the shooter at a fixed 40
+			// units per second.
 			transform.parent.GetComponent<Rigidbody2D>().velocity = new Vector2((rightFlg ? 1 : - 1) * 40, 0);
 
 			// Ends the pull once the arrow is back past its launch x in the travel direction, or

@@ -3,7 +3,7 @@ using UnityStandIn;
 using Xunit;
 
 /// <summary>
-/// Jobs 11-14: bombs, springs and the robot, shooters and spawners.
+/// Bombs, springs and the robot, shooters and spawners.
 /// </summary>
 public class EnemyTests : Play
 {

@@ -4,7 +4,7 @@ using UnityStandIn;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-4 and 21-23: the title, pause menu, select, loading, ending, staff roll and gallery.
+/// The title, pause menu, select, loading, ending, staff roll and gallery.
 /// </summary>
 public class MenuTests : Play
 {

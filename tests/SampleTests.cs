@@ -6,7 +6,7 @@ using UnityStandIn;
 using Xunit;
 
 /// <summary>
-/// Jobs 24-28: the time-scale wheel, walking on a sphere, the camera and timeline samples, the
+/// The time-scale wheel, walking on a sphere, the camera and timeline samples, the
 /// audio assistants and the data assets.
 /// </summary>
 public class SampleTests : Play

@@ -4,7 +4,7 @@ using UnityStandIn;
 using Xunit;
 
 /// <summary>
-/// Jobs 5-10 in a stage laid as the game lays it: the player, dying, clearing, stomping, coins and
+/// In a stage laid as the game lays it: the player, dying, clearing, stomping, coins and
 /// blocks, and the checkpoint.
 /// </summary>
 public class StageTests : Play

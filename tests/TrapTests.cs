@@ -6,7 +6,7 @@ using UnityStandIn;
 using Xunit;
 
 /// <summary>
-/// Jobs 15-20: falling blocks, the bridge, the bomb run, the sinking ship, the moving platform and
+/// Falling blocks, the bridge, the bomb run, the sinking ship, the moving platform and
 /// the boss fight.
 /// </summary>
 public class TrapTests : Play
